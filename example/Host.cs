@@ -1,0 +1,6 @@
+public static class Host {
+
+    public static void Main()
+    {
+    }
+}

@@ -1,0 +1,47 @@
+// Stand-in for Unity's UI, scene and event modules: only the members that the scripts and the example host call.
+using System.Linq;
+
+namespace UnityEngine.UI
+{
+    public class Text : Component {
+
+        public string text;
+    }
+
+    public class Button : Component {
+
+        public bool interactable = true;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public record struct Scene(int buildIndex);
+
+    public static class SceneManager {
+
+        static Scene active;
+
+        public static Scene GetActiveScene()
+        {
+            return active;
+        }
+
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            foreach (var g in GameObject.scene.ToArray())
+                Object.Destroy(g);
+            active = new Scene(sceneBuildIndex);
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem {
+
+        public static EventSystem current = new EventSystem();
+
+        public GameObject currentSelectedGameObject;
+    }
+}

@@ -1,7 +1,7 @@
-// Stand-in for the ad service: shows no ad, only counts the requests.
+// Stand-in for the ad service: shows no ad, counts the requests.
 public class AdManager {
 
-    public static AdManager instance = new AdManager();
+    public static AdManager instance = new();
 
     public int requests;
 

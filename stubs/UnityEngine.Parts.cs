@@ -1,6 +1,4 @@
-// Stand-in for Unity's UI, scene and event modules: only the members that the scripts and the example host call.
-using System.Linq;
-
+// Stand-in for Unity's UI, scene and event parts.
 namespace UnityEngine.UI
 {
     public class Text : Component {
@@ -40,7 +38,7 @@ namespace UnityEngine.EventSystems
 {
     public class EventSystem {
 
-        public static EventSystem current = new EventSystem();
+        public static EventSystem current = new();
 
         public GameObject currentSelectedGameObject;
     }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: only the members that the scripts and the example host call.
+// Stand-in for the Unity engine: only what the scripts and the host call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +19,7 @@ public class Object {
 
     public static GameObject Instantiate(GameObject original)
     {
-        var copy = new GameObject(original.name) { tag = original.tag };
+        var copy = new GameObject { tag = original.tag };
         copy.transform.position = original.transform.position;
         foreach (var child in original.transform.children)
             Instantiate(child.gameObject).transform.parent = copy.transform;
@@ -45,16 +45,15 @@ public class Object {
 
 public class GameObject : Object {
 
-    internal static List<GameObject> scene = new List<GameObject>();
-    internal List<Component> components = new List<Component>();
+    internal static List<GameObject> scene = new();
+    internal List<Component> components = new();
 
     public string tag;
     public Transform transform { get; }
     public bool activeSelf { get; private set; } = true;
 
-    public GameObject(string name = null)
+    public GameObject()
     {
-        this.name = name;
         transform = AddComponent<Transform>();
         scene.Add(this);
     }
@@ -79,15 +78,15 @@ public class GameObject : Object {
     public void SendMessage(string methodName, object value = null)
     {
         foreach (var c in components.ToArray())
-            c.Call(methodName, value);
+            c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(c, value == null ? null : new[] { value });
     }
 }
 
 public class Component : Object {
 
     public GameObject gameObject;
-    public Transform transform { get { return gameObject.transform; } }
-    public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+    public Transform transform => gameObject.transform;
+    public override string name { get => gameObject.name; set => gameObject.name = value; }
 
     public T GetComponent<T>()
     {
@@ -96,28 +95,18 @@ public class Component : Object {
 
     public T GetComponentInChildren<T>()
     {
-        var found = GetComponent<T>();
-        foreach (var child in transform.children)
-            if (found == null)
-                found = child.GetComponentInChildren<T>();
-        return found;
-    }
-
-    internal void Call(string methodName, object value)
-    {
-        var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        m?.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+        return transform.children.Select(c => c.GetComponentInChildren<T>()).Prepend(GetComponent<T>()).FirstOrDefault(c => c != null);
     }
 }
 
 public class Transform : Component {
 
-    internal List<Transform> children = new List<Transform>();
+    internal List<Transform> children = new();
     Transform up;
     Vector3 local;
 
     public Vector3 eulerAngles;
-    public int childCount { get { return children.Count; } }
+    public int childCount => children.Count;
 
     public Vector3 position
     {
@@ -145,13 +134,13 @@ public class Transform : Component {
 
     public void Rotate(Vector3 eulers)
     {
-        eulerAngles = eulerAngles + eulers;
+        eulerAngles += eulers;
     }
 }
 
 public class MonoBehaviour : Component {
 
-    static List<(float time, MonoBehaviour script, string method)> invokes = new List<(float, MonoBehaviour, string)>();
+    static List<(float time, MonoBehaviour script, string method)> invokes = new();
 
     public static void print(object message)
     {
@@ -167,7 +156,7 @@ public class MonoBehaviour : Component {
     {
         foreach (var i in invokes.ToArray())
             if (i.time <= Time.time && invokes.Remove(i) && i.script)
-                i.script.Call(i.method, null);
+                i.script.gameObject.SendMessage(i.method);
     }
 }
 
@@ -192,7 +181,7 @@ public record struct Vector3(float x, float y, float z) {
 
 public record struct Color(float r, float g, float b, float a) {
 
-    public static readonly Color grey = new Color(.5f, .5f, .5f, 1);
+    public static Color grey = new(.5f, .5f, .5f, 1);
 
     public static Color operator +(Color x, Color y)
     {
@@ -202,7 +191,7 @@ public record struct Color(float r, float g, float b, float a) {
 
 public static class Random {
 
-    static System.Random source = new System.Random();
+    static System.Random source = new();
 
     public static int Range(int min, int max)
     {
@@ -222,7 +211,7 @@ public static class Random {
 
     static float Between(float min, float max)
     {
-        return min + (float)source.NextDouble() * (max - min);
+        return min + source.NextSingle() * (max - min);
     }
 }
 
@@ -243,12 +232,12 @@ public static class Input {
 
     public static bool GetMouseButton(int button)
     {
-        return button == 0 && held;
+        return held;
     }
 
     public static bool GetMouseButtonUp(int button)
     {
-        return button == 0 && released;
+        return released;
     }
 }
 
@@ -264,7 +253,7 @@ public static class Debug {
 
 public static class PlayerPrefs {
 
-    static Dictionary<string, int> ints = new Dictionary<string, int>();
+    static Dictionary<string, int> ints = new();
 
     public static int GetInt(string key)
     {
@@ -310,5 +299,5 @@ public class Material {
 public class Collision {
 
     public GameObject gameObject;
-    public Transform transform { get { return gameObject.transform; } }
+    public Transform transform => gameObject.transform;
 }

@@ -96,4 +96,11 @@ public class Jobs {
     {
         Assert.Contains("camera 0.92", Run("scene 2", "hit enemy", "frames 1"));
     }
+
+    [Fact]
+    public void LevelsAbove100GetTheirTower()
+    {
+        PlayerPrefs.SetInt("level", 149);
+        Assert.StartsWith("LEVEL 150, SCORE 0, rings 307,", Run("scene 1", "click 150"));
+    }
 }

@@ -85,7 +85,7 @@ public class player : MonoBehaviour {
                 temp1 = Instantiate(prefab[Random.Range(0, 3)]);
             }
 
-            if (level >= 50 && level < 100)
+            if (level >= 50)
             {
                 temp1 = Instantiate(prefab[Random.Range(0, 4)]);
             }

@@ -20,7 +20,6 @@ public class Object {
     public static GameObject Instantiate(GameObject original)
     {
         var copy = new GameObject { tag = original.tag };
-        copy.transform.position = original.transform.position;
         foreach (var child in original.transform.children)
             Instantiate(child.gameObject).transform.parent = copy.transform;
         return copy;
@@ -174,7 +173,6 @@ public record struct Vector3(float x, float y, float z) {
 
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
     {
-        t = Math.Clamp(t, 0f, 1f);
         return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
     }
 }

@@ -83,6 +83,7 @@ public class Jobs {
         Assert.Contains("complete off", Run("frames 29"));
         Assert.Contains("complete on, ads 1", Run("frames 2"));
         Assert.Contains("ads 1,", Run("hit Finish", "frames 60"));
+        Assert.Contains("saved level 2", Run("scene 2", "hit Finish", "scene 1", "click 1", "hit Finish"));
     }
 
     [Fact]

@@ -229,7 +229,7 @@ public class player : MonoBehaviour {
             temp.transform.eulerAngles = new Vector3(-90, 0, 0);
 
 
-            PlayerPrefs.SetInt("level", level + 1);
+            PlayerPrefs.SetInt("level", System.Math.Max(level + 1, PlayerPrefs.GetInt("level")));
             Invoke("restart", .5f);
 
         }

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class camFollow : MonoBehaviour {
 
-    private Vector3 camfollow;
+    private Vector3 target;
     private Transform player;
 
     public Transform win;
 
-    private bool yes = true;
+    private bool atStart = true;
 
 	void Start () {
         transform.position = new Vector3(transform.position.x, win.position.y, transform.position.z);
@@ -18,17 +18,17 @@ public class camFollow : MonoBehaviour {
 	void Update () {
         if (player)
         {
-            camfollow = new Vector3(transform.position.x, player.position.y, transform.position.z);
+            target = new Vector3(transform.position.x, player.position.y, transform.position.z);
 
-            if (yes == true)
+            if (atStart == true)
             {
-                transform.position = Vector3.Lerp(transform.position, camfollow, Time.deltaTime * 1);
+                transform.position = Vector3.Lerp(transform.position, target, Time.deltaTime);
             }
 
-            if (transform.position.y > player.transform.position.y)
+            if (transform.position.y > player.position.y)
             {
-                yes = false;
-                transform.position = Vector3.Lerp(transform.position, camfollow, Time.deltaTime * 4f);
+                atStart = false;
+                transform.position = Vector3.Lerp(transform.position, target, Time.deltaTime * 4f);
             }
         }
     }

@@ -15,10 +15,10 @@ public class player : MonoBehaviour {
     public GameObject playerParticles;
 
     private GameObject temp;
-    private GameObject temp1;
+    private GameObject ring;
 
     private Rigidbody rb;
-    private float i;
+    private float height;
     private int j;
     private int k;
     private int m;
@@ -70,30 +70,30 @@ public class player : MonoBehaviour {
         planeMat.color = Random.ColorHSV(0f, 1f, 0.5f, 1f, 1f, 1f);
         baseMat.color = planeMat.color + Color.grey;
         rb = GetComponent<Rigidbody>();
-        i = 0; 
+        height = 0; 
 
 
-        while (i > (-level - 4))
+        while (height > (-level - 4))
         {
             if (level < 20)
             {
-                temp1 = Instantiate(prefab[Random.Range(0, 2)]);
+                ring = Instantiate(prefab[Random.Range(0, 2)]);
             }
 
             if (level >= 20 && level < 50)
             {
-                temp1 = Instantiate(prefab[Random.Range(0, 3)]);
+                ring = Instantiate(prefab[Random.Range(0, 3)]);
             }
 
             if (level >= 50)
             {
-                temp1 = Instantiate(prefab[Random.Range(0, 4)]);
+                ring = Instantiate(prefab[Random.Range(0, 4)]);
             }
 
-            temp1.transform.position = new Vector3(0, i - .01f , 0);
-            temp1.transform.eulerAngles = new Vector3(0, i * 8, 0);
-            temp1.transform.parent = FindObjectOfType<rotator>().gameObject.transform;
-            i -= .5f;
+            ring.transform.position = new Vector3(0, height - .01f , 0);
+            ring.transform.eulerAngles = new Vector3(0, height * 8, 0);
+            ring.transform.parent = FindObjectOfType<rotator>().transform;
+            height -= .5f;
 
 
 
@@ -101,9 +101,9 @@ public class player : MonoBehaviour {
         }
 
         temp = Instantiate(finish);
-        temp.transform.position = new Vector3(0, i , 0);
+        temp.transform.position = new Vector3(0, height , 0);
         temp.transform.eulerAngles = new Vector3(0, 0, 0);
-        temp.transform.parent = FindObjectOfType<rotator>().gameObject.transform;
+        temp.transform.parent = FindObjectOfType<rotator>().transform;
       
     }
 	
@@ -266,7 +266,7 @@ public class player : MonoBehaviour {
     void ModelSelection()
     {
 
-        int chance = UnityEngine.Random.Range(0, 6);
+        int chance = Random.Range(0, 6);
 
         switch (chance)
         {

@@ -7,7 +7,7 @@ public class Jobs {
     public Jobs()
     {
         PlayerPrefs.SetInt("level", 0);
-        levelSelect.call = false;
+        levelSelect.chosen = false;
     }
 
     static string Run(params string[] commands)

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 public class levelSelect : MonoBehaviour {
 
     public Button[] allLevels;
-    public static bool call ;
+    public static bool chosen ;
     public static string level;
 
     void Start()
@@ -18,7 +18,7 @@ public class levelSelect : MonoBehaviour {
         for (int i = 0; i < 200; i++)
         {
             transform.GetChild(i).name = (i + 1).ToString();
-            transform.GetChild(i).transform.GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
+            transform.GetChild(i).GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
         }
 
         for (int i = 0; i < allLevels.Length; i++)
@@ -41,7 +41,7 @@ public class levelSelect : MonoBehaviour {
 
     public  void buttonClick ()
     {
-        call = true;
+        chosen = true;
         level = EventSystem.current.currentSelectedGameObject.transform.name;
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
     }

@@ -52,7 +52,7 @@ public class player : MonoBehaviour {
 
          ModelSelection();        
 
-        if (levelSelect.call == true)
+        if (levelSelect.chosen == true)
         {
             level = int.Parse(levelSelect.level) - 1;
             l.text = "LEVEL " + (level + 1);
@@ -216,7 +216,7 @@ public class player : MonoBehaviour {
            
 
             go = false;
-            levelSelect.call = false;
+            levelSelect.chosen = false;
             anim.Play("player");
 
             sound.clip = win;
